@@ -201,7 +201,7 @@ public static class Scenes
 		Score score = Text("Score", camera_object, -45, 28, "0pt").gameObject.AddComponent<Score>();
 
 		// プレイヤー
-		GameObject player_object = Make("Player", null, 120, 20);
+		GameObject player_object = Make("Player", null, 120, 55);
 		player_object.tag = Define.DEFINE_TAG_PLAYER;
 		player_object.transform.localScale = new Vector3(6, 6, 1);
 		player_object.AddComponent<Rigidbody>();
@@ -214,7 +214,7 @@ public static class Scenes
 			anime.CurrentClip.frames[i] = new tk2dSpriteAnimationFrame();
 		}
 		Player player = player_object.AddComponent<Player>();
-		player.PlayerObject = Make("PlayerStartPoint", null, 120, 20);
+		player.PlayerObject = Make("PlayerStartPoint", null, 120, 55);
 		player.score = score;
 		player.sound_manager = sound_manager;
 		player.speed_display = Text("SpeedText", camera_object, 45, 28, "0km/h");
@@ -223,7 +223,7 @@ public static class Scenes
 		player.smoke = Make("Smoke", player_object, -3, 0).AddComponent<Smoke>();
 		player.smoke.gameObject.AddComponent<ParticleSystem>();
 		player.cannon_info = Text("CannonInfo", camera_object, 0, 10, "TAP!").gameObject.AddComponent<CannonInfo>();
-		PlayerTracking magnet_area = Make("PlayerMagnetArea", null, 120, 20).AddComponent<PlayerTracking>();
+		PlayerTracking magnet_area = Make("PlayerMagnetArea", null, 120, 55).AddComponent<PlayerTracking>();
 		magnet_area.tag = Define.DEFINE_TAG_PLAYER_MAGNET_AREA;
 		magnet_area.gameObject.AddComponent<SphereCollider>();
 		magnet_area.player = player;
