@@ -21,7 +21,7 @@ public class Player : MonoBehaviour {
     tk2dSprite image_sprite; //表示アニメ
 
     private float Speed;
-    public int PlayerState = STATE_NORMAL; //プレイヤーの現在の状態
+    public int PlayerState = STATE_START; //プレイヤーの現在の状態
     public GameOverMessage gameover_message;
 
     private Rigidbody  rigidbody; //ボディ
