@@ -382,7 +382,7 @@ public class Player : MonoBehaviour {
     void OnTriggerStay(Collider collider)
     {
         // Lets the player board a cannon it is already inside once that cannon becomes usable
-        // again; unlike OnTriggerEnter it does not turn gravity off.
+        // again, the same way OnTriggerEnter boards it.
         if (collider.gameObject.tag == "Cannon" && !CannonFlg && UseCannon != null)
         {
             this.UseCannon = collider.gameObject.GetComponent<Cannon>();
@@ -395,6 +395,7 @@ public class Player : MonoBehaviour {
                 CannonFlg = true;
                 this.rigidbody.velocity = Vector3.zero;
                 this.rigidbody.angularVelocity = Vector3.zero;
+                this.rigidbody.useGravity = false;
                 MeshRender(false);
                 this.cannon_info.Pop(true);
                 this.sound_manager.PlayOneShot(SoundManager.SE_CANNON_RIDE);
