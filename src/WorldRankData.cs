@@ -27,17 +27,11 @@ public class WorldRankData : MonoBehaviour
 			Alpha = 1.0f - (this.gameObject.transform.position.y - TopFade.transform.position.y) / 2.0f;
 			if(Alpha < 0.0f)
 				Alpha = 0.0f;
-			// Alpha can reach 1 only when the row is exactly on the edge, and that case is forced
-			// to hidden.
-			if(Alpha >= 1.0f)
-				Alpha = 0.0f;
 		}
 		else if(this.gameObject.transform.position.y < BottomFade.transform.position.y)
 		{
 			Alpha = 1.0f - (BottomFade.transform.position.y - this.gameObject.transform.position.y) / 2.0f;
 			if(Alpha < 0.0f)
-				Alpha = 0.0f;
-			if(Alpha >= 1.0f)
 				Alpha = 0.0f;
 		}
 		else
