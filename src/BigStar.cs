@@ -35,6 +35,7 @@ public class BigStar : MonoBehaviour {
 		{
 			// エフェクト
 			MoveStarParticle move_star_particle_instance = (MoveStarParticle)MoveStarParticle.Instantiate(this.move_star_particle, this.gameObject.transform.position, this.move_star_particle.transform.rotation); 
+			GetSterEffect.Instantiate(this.get_star_effect, this.gameObject.transform.position, this.get_star_effect.transform.rotation);
 			// 削除する
 			Destroy(this.gameObject);
 		}
