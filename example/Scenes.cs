@@ -122,6 +122,14 @@ public static class Scenes
 		white_mode_bt.sound_manager = sound_manager;
 		title_base.WhiteModeBt = white_mode_bt.gameObject;
 
+		LocalRanking local_ranking = ranking_scene.AddComponent<LocalRanking>();
+		local_ranking.rank_text = new TextMesh[5];
+		for (int i = 0; i < local_ranking.rank_text.Length; i++)
+		{
+			local_ranking.rank_text[i] = Text("LocalRank" + (i + 1), ranking_scene, 0, 18 - 6 * i);
+		}
+		local_ranking.max_speed_text = Text("LocalMaxSpeed", ranking_scene, 0, -16);
+
 		// ワールドランキング：上下のフェード線の間に行を並べる
 		WorldRanking world_ranking = world_scene.AddComponent<WorldRanking>();
 		world_ranking.title_base = title_base;

@@ -13,9 +13,9 @@ public class Result : MonoBehaviour
 	public Fade fade;
 	public SoundManager sound_manager;
 
-	// ハイスコアは上から順
-	private string[] RankingScoreKey = {Define.DEFINE_RANKING_SCORE_1, Define.DEFINE_RANKING_SCORE_2, Define.DEFINE_RANKING_SCORE_3, Define.DEFINE_RANKING_SCORE_4, Define.DEFINE_RANKING_SCORE_5};
-	private string[] RankingDateKey = {Define.DEFINE_RANKING_DATE_1, Define.DEFINE_RANKING_DATE_2, Define.DEFINE_RANKING_DATE_3, Define.DEFINE_RANKING_DATE_4, Define.DEFINE_RANKING_DATE_5};
+	// ハイスコアは上から順（LocalRankingも読む）
+	public static readonly string[] RankingScoreKey = {Define.DEFINE_RANKING_SCORE_1, Define.DEFINE_RANKING_SCORE_2, Define.DEFINE_RANKING_SCORE_3, Define.DEFINE_RANKING_SCORE_4, Define.DEFINE_RANKING_SCORE_5};
+	public static readonly string[] RankingDateKey = {Define.DEFINE_RANKING_DATE_1, Define.DEFINE_RANKING_DATE_2, Define.DEFINE_RANKING_DATE_3, Define.DEFINE_RANKING_DATE_4, Define.DEFINE_RANKING_DATE_5};
 
 	void Start()
 	{
@@ -54,17 +54,17 @@ public class Result : MonoBehaviour
 	// 上位5件に入れば差し込み、下を一つずつずらす
 	private void SaveRanking(int result_score)
 	{
-		for(int i = 0; i < this.RankingScoreKey.Length; i++)
+		for(int i = 0; i < RankingScoreKey.Length; i++)
 		{
-			if(result_score > PlayerPrefs.GetInt(this.RankingScoreKey[i], 0))
+			if(result_score > PlayerPrefs.GetInt(RankingScoreKey[i], 0))
 			{
-				for(int j = this.RankingScoreKey.Length - 1; j > i; j--)
+				for(int j = RankingScoreKey.Length - 1; j > i; j--)
 				{
-					PlayerPrefs.SetInt(this.RankingScoreKey[j], PlayerPrefs.GetInt(this.RankingScoreKey[j - 1], 0));
-					PlayerPrefs.SetString(this.RankingDateKey[j], PlayerPrefs.GetString(this.RankingDateKey[j - 1], string.Empty));
+					PlayerPrefs.SetInt(RankingScoreKey[j], PlayerPrefs.GetInt(RankingScoreKey[j - 1], 0));
+					PlayerPrefs.SetString(RankingDateKey[j], PlayerPrefs.GetString(RankingDateKey[j - 1], string.Empty));
 				}
-				PlayerPrefs.SetInt(this.RankingScoreKey[i], result_score);
-				PlayerPrefs.SetString(this.RankingDateKey[i], System.DateTime.Now.ToString("yyyy/MM/dd"));
+				PlayerPrefs.SetInt(RankingScoreKey[i], result_score);
+				PlayerPrefs.SetString(RankingDateKey[i], System.DateTime.Now.ToString("yyyy/MM/dd"));
 				return;
 			}
 		}
