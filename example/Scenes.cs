@@ -300,7 +300,7 @@ public static class Scenes
 		map_manager.EndlessMap = Make("EndlessMap", null, 0, 0);
 		for (int i = 0; i < 3; i++)
 		{
-			BackGround back_ground = Make("BackGround" + i, null, 16.4f + 113.6f * i, 30, 50).AddComponent<BackGround>();
+			BackGround back_ground = Make("BackGround" + i, null, 130 + 113.6f * i, 30, 50).AddComponent<BackGround>();
 			back_ground.gameObject.AddComponent<MeshRenderer>();
 			back_ground.camera_object = camera_object;
 			back_ground.player = player;

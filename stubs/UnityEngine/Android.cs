@@ -34,6 +34,11 @@ namespace UnityEngine
 			return result == null ? default(T) : (T)result;
 		}
 
+		public override string ToString()
+		{
+			return this.ClassName;
+		}
+
 		internal virtual object Invoke(string method_name, object[] args)
 		{
 			Console.WriteLine(this.ClassName + "." + method_name + "(" + string.Join(", ", args) + ")");
@@ -68,7 +73,7 @@ namespace UnityEngine
 	// The game's activity: it prints what it is asked; the world ranking comes from the game server's stand-in, a text file of "score name" lines named by WORLD_RANKING_FILE.
 	internal class GameActivity : AndroidJavaObject
 	{
-		private static string RankingData;
+		internal static string RankingData;
 
 		internal GameActivity() : base("activity")
 		{

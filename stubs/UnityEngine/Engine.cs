@@ -117,6 +117,7 @@ namespace UnityEngine
 			DestroyQueue.Clear();
 			PendingAwake.Clear();
 			PlayerPrefs.Values.Clear();
+			GameActivity.RankingData = null;
 			PendingScene = null;
 			QuitRequested = false;
 			AfterPhysics = null;

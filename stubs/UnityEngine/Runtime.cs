@@ -141,16 +141,15 @@ namespace UnityEngine
 			string key = type.FullName + ":" + path;
 			if (!Assets.TryGetValue(key, out asset) || asset == null)
 			{
-				string name = path.Substring(path.LastIndexOf('/') + 1);
 				if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
 				{
-					GameObject prefab = Engine.Asset(new GameObject(name));
+					GameObject prefab = Engine.Asset(new GameObject(path));
 					asset = type == typeof(GameObject) ? (Object)prefab : prefab.AddComponent(type);
 				}
 				else
 				{
 					asset = (Object)Activator.CreateInstance(type, true);
-					asset.name = name;
+					asset.name = path;
 				}
 				Assets[key] = asset;
 			}
