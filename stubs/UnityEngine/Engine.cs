@@ -233,7 +233,7 @@ namespace UnityEngine
 		{
 			foreach (Behaviour behaviour in Running<Behaviour>())
 			{
-				if (!behaviour.Started && behaviour.IsAlive())
+				if (!behaviour.Started && behaviour.IsAlive() && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
 				{
 					behaviour.Started = true;
 					Call(behaviour, "Start", null);
