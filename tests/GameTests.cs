@@ -6,11 +6,6 @@ using Xunit;
 
 public class GameTests : Play
 {
-	private static ChalkLine NewestLine()
-	{
-		return Engine.SceneObjects.Select(game_object => game_object.GetComponent<ChalkLine>()).LastOrDefault(line => line != null);
-	}
-
 	[Fact]
 	public void CountdownHoldsThePlayerThenLaunchesItAndFadesAway()
 	{

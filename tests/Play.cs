@@ -64,6 +64,11 @@ public abstract class Play : IDisposable
 		return Get<TextMesh>(name).text;
 	}
 
+	protected static ChalkLine NewestLine()
+	{
+		return Engine.SceneObjects.Select(game_object => game_object.GetComponent<ChalkLine>()).LastOrDefault(line => line != null);
+	}
+
 	protected static Player Player { get { return Get<Player>("Player"); } }
 
 	// Screen pixels of a world point, as the main camera shows it.

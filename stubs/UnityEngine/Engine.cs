@@ -184,17 +184,21 @@ namespace UnityEngine
 				}
 			}
 			DestroyQueue.Clear();
+			// Loading takes ten frames to 0.9, and activation one frame more once it is allowed.
 			foreach (AsyncOperation operation in Loading.ToArray())
 			{
-				if (operation.Steps < 9)
+				if (operation.isDone)
+				{
+					Loading.Remove(operation);
+					PendingScene = operation.SceneName;
+				}
+				else if (operation.Steps < 9)
 				{
 					operation.Steps++;
 				}
 				else if (operation.allowSceneActivation)
 				{
 					operation.isDone = true;
-					Loading.Remove(operation);
-					PendingScene = operation.SceneName;
 				}
 			}
 			if (PendingScene != null)
