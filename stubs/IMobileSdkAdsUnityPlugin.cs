@@ -10,15 +10,13 @@ public class IMobileSdkAdsUnityPlugin
 
 	public enum AdAlignPosition
 	{
-		LEFT,
 		CENTER,
 		RIGHT
 	}
 
 	public enum AdValignPosition
 	{
-		TOP,
-		BOTTOM
+		TOP
 	}
 
 	private static int LastViewId;

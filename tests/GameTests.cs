@@ -59,7 +59,7 @@ public class GameTests : Play
 		this.StartRun();
 		this.Run("frames 300");
 		float x = Player.transform.position.x;
-		Transform[] sections = Enumerable.Range(0, Find("EndlessMap").transform.childCount).Select(i => Find("EndlessMap").transform.GetChild(i)).ToArray();
+		Transform[] sections = Enumerable.Range(0, Find("EndlessMap").transform.GetChildCount()).Select(i => Find("EndlessMap").transform.GetChild(i)).ToArray();
 		Assert.NotEmpty(sections);
 		Assert.All(sections, section => Assert.StartsWith("MapParts/MapParts", section.name));
 		Assert.All(sections, section => Assert.True(section.position.x + 96 >= x - 1));
@@ -113,6 +113,7 @@ public class GameTests : Play
 
 		this.Run("touch Magnet", "frames 1");
 		Assert.True(Find("PlayerMagnetArea").activeSelf);
+		Assert.DoesNotContain(Engine.SceneObjects, item => item.name == "SpeedUp(Clone)" || item.name == "Chalk(Clone)" || item.name == "Magnet(Clone)");
 		this.Run("enter Star 20 5", "frames 60");
 		Assert.Equal(120, Get<Score>("Score").score);
 		this.Run("frames 450");

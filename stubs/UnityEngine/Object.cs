@@ -77,10 +77,6 @@ namespace UnityEngine
 		internal readonly List<Component> Components = new List<Component>();
 		private readonly Transform transform_;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -103,8 +99,6 @@ namespace UnityEngine
 		}
 
 		public Collider collider { get { return this.GetComponent<Collider>(); } }
-		public Renderer renderer { get { return this.GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return this.GetComponent<Rigidbody>(); } }
 
 		public void SetActive(bool value)
 		{
@@ -289,7 +283,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return this.parent_ == null ? this : this.parent_.root; } }
-		public int childCount { get { return this.Children.Count; } }
 
 		public int GetChildCount()
 		{

@@ -6,7 +6,6 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0,
 		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
@@ -18,7 +17,6 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force,
-		Acceleration,
 		Impulse,
 		VelocityChange
 	}
@@ -49,8 +47,6 @@ namespace UnityEngine
 			{
 			case ForceMode.Force:
 				return force / this.mass * Time.fixedDeltaTime;
-			case ForceMode.Acceleration:
-				return force * Time.fixedDeltaTime;
 			case ForceMode.Impulse:
 				return force / this.mass;
 			default:

@@ -15,13 +15,11 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return InFixedStep ? fixedDeltaTime : FrameTime * timeScale; } }
 		public static float fixedDeltaTime { get { return FrameTime; } }
-		public static float time { get { return (float)ScaledTime; } }
 		public static float realtimeSinceStartup { get { return (float)RealTime; } }
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
@@ -70,7 +68,6 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		WindowsEditor = 7,
 		Android = 11
 	}
 
@@ -183,7 +180,6 @@ namespace UnityEngine
 
 	public enum TextAnchor
 	{
-		UpperLeft,
 		MiddleCenter
 	}
 
