@@ -216,7 +216,8 @@ public static class Host
 			{
 				continue;
 			}
-			string line = game_object.name + " " + game_object.transform.position + " scale " + game_object.transform.localScale;
+			Vector3 scale = game_object.transform.localScale;
+			string line = game_object.name + " " + game_object.transform.position + string.Format(" scale ({0:F2}, {1:F2}, {2:F2})", scale.x, scale.y, scale.z);
 			TextMesh text_mesh = game_object.GetComponent<TextMesh>();
 			tk2dTextMesh tk2d_text = game_object.GetComponent<tk2dTextMesh>();
 			tk2dSprite sprite = game_object.GetComponent<tk2dSprite>();

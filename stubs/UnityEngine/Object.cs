@@ -171,7 +171,6 @@ namespace UnityEngine
 		private GameObject game_object;
 		internal bool Awoken;
 		internal bool Started;
-		internal bool Disabled;
 
 		internal void Attach(GameObject owner)
 		{
