@@ -11,19 +11,19 @@ public class LocalRanking : MonoBehaviour
 	void Start()
 	{
 		string language = Application.systemLanguage.ToString();
-		for(int i = 0; i < rank_text.Length; i++)
+		for(int i = 0; i < this.rank_text.Length; i++)
 		{
 			int rank_score = PlayerPrefs.GetInt(Result.RankingScoreKey[i], 0);
 			string date = PlayerPrefs.GetString(Result.RankingDateKey[i], string.Empty);
 			if(language == "Japanese")
 			{
-				rank_text[i].text = (i+1).ToString() + "位 " + rank_score + "点 " + date;
+				this.rank_text[i].text = (i+1).ToString() + "位 " + rank_score + "点 " + date;
 			}
 			else
 			{
-				rank_text[i].text = (i+1).ToString() + RankUnit[i] + " " + rank_score + "pt " + date;
+				this.rank_text[i].text = (i+1).ToString() + this.RankUnit[i] + " " + rank_score + "pt " + date;
 			}
 		}
-		max_speed_text.text = PlayerPrefs.GetInt(Define.DEFINE_MAX_SPEED, 0) + "km/h";
+		this.max_speed_text.text = PlayerPrefs.GetInt(Define.DEFINE_MAX_SPEED, 0) + "km/h";
 	}
 }
