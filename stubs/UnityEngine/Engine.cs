@@ -335,9 +335,10 @@ namespace UnityEngine
 			{
 				return;
 			}
+			// Each level disables its own components; the children follow in the recursion.
 			if (game_object.activeInHierarchy)
 			{
-				foreach (Component component in Subtree(game_object))
+				foreach (Component component in game_object.Components)
 				{
 					Disable(component);
 				}
