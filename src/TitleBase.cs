@@ -363,6 +363,7 @@ public class TitleBase : MonoBehaviour
 		// Confirming the Ex dialog starts the game directly, because this dialog is the last gate
 		// before play.
 		fade.StartFade("GameScene");
+		load_flg = true;
 		//Androidの場合
 		if(Application.platform == RuntimePlatform.Android)
 		{

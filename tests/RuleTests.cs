@@ -277,6 +277,14 @@ public class RuleTests : Play
 		Assert.Equal(0, this.Count("[scene GameScene]"));
 		this.Run("click ClickGoGameSceneEx", "frames 40");
 		Assert.Equal(1, this.Count("[scene GameScene]"));
+
+		// Escape while the Ex run loads asks for no exchanger.
+		PlayerPrefs.SetInt("ExPlay", 0);
+		this.Start("Title");
+		this.Run("frames 20", "click ClickGoGameSceneEx", "frames 1", "click ClickExOk", "frames 1", "key Escape", "frames 40");
+		Assert.Equal(0, this.Count("activity.CallExchanger()"));
+		Assert.Equal(2, this.Count("[scene GameScene]"));
+		Assert.Equal(Define.DEFINE_EX_MODE, Define.GAME_MODE);
 	}
 
 	[Fact]
