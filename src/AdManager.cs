@@ -27,6 +27,7 @@ public class AdManager : MonoBehaviour {
 			DontDestroyOnLoad (gameObject);
 		} else {
 			Destroy (gameObject);
+			return;
 		}
 
 		Init ();

@@ -186,6 +186,11 @@ public class TitleTests : Play
 		// The title shows the centre banner, the interstitial ad too.
 		string center_id = Regex.Match(output, @"show\(YOUR_SPOT_CENTER_ID, CENTER, TOP\) = (\d+)").Groups[1].Value;
 		Assert.Contains("i-mobile.setVisibility(" + center_id + ", True)", output);
+		// The AdManager kept across loads registers once; the next scene's copy makes no new views.
+		this.Start("Title");
+		this.Run("frames 1");
+		Assert.Equal(2, this.Count("i-mobile.registerInline("));
+		Assert.Equal(1, this.Count("i-mobile.show(YOUR_SPOT_CENTER_ID"));
 	}
 
 	[Fact]
