@@ -203,6 +203,7 @@ public static class Scenes
 		touch_and_mouse.fade = fade;
 		touch_and_mouse.sound_audio = bgm;
 		fade.transform.parent = camera_object.transform;
+		fade.transform.localPosition = new Vector3(0, 0, 5);
 
 		GameObject star_position = Make("StarPosition", camera_object, -40, 28, 10);
 		Make("EffectParent", null, 0, 0);

@@ -184,7 +184,9 @@ public class GameTests : Play
 		this.Run("key Escape", "frames 1", "click ClickRestartBt", "frames 1");
 		Assert.False(Find("Pause").activeSelf);
 		Assert.Equal(1, Time.timeScale);
-		this.Run("key Escape", "frames 1", "click ClickRetryBt", "frames 40");
+		this.Run("key Escape", "frames 1", "click ClickRetryBt", "frames 1");
+		Assert.Equal(Find("Main Camera").transform.position.x, Find("Fade").transform.position.x, 3);
+		this.Run("frames 39");
 		Assert.Equal(2, this.Count("[scene GameScene]"));
 		this.Run("frames 160", "key Escape", "frames 1", "click ClickTitleBt", "frames 40");
 		Assert.Equal(1, this.Count("[scene Title]"));
