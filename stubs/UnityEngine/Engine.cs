@@ -184,7 +184,7 @@ namespace UnityEngine
 				}
 			}
 			DestroyQueue.Clear();
-			// Loading takes ten frames to 0.9, and activation one frame more once it is allowed.
+			// Loading takes nine frames to 0.9, and activation one frame more once it is allowed.
 			foreach (AsyncOperation operation in Loading.ToArray())
 			{
 				if (operation.isDone)
