@@ -130,7 +130,7 @@ public class ChalkLineManager : MonoBehaviour {
 		// 点のポイント計算
 		if(this.line_gauge.CheckPoint(this.Scale / 1000) < 0)
 		{
-			this.Scale -= this.line_gauge.CheckPoint(this.Scale / 1000);
+			this.Scale += this.line_gauge.CheckPoint(this.Scale / 1000) * 1000;
 		}
 
 		this.line_gauge.SetCostPoint(this.Scale / 1000);

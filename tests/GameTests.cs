@@ -87,6 +87,10 @@ public class GameTests : Play
 		Assert.Equal(alpha - 11.0f / 70, line.sprite.color.a, 3);
 		this.Run("click ClickEraserBt", "frames 30");
 		Assert.True(line == null);
+		// A stroke longer than the gauge left is cut to it.
+		line_gauge.Point = line_gauge.PointSub = 0.01f;
+		this.Run("press 700 300", "frames 1", "move 900 300", "frames 2", "release", "frames 1");
+		Assert.Equal(10, NewestLine().transform.localScale.x, 2);
 	}
 
 	[Fact]
