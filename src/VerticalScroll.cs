@@ -168,7 +168,8 @@ public class VerticalScroll : MonoBehaviour
 		}		
 		
 		if( clickDownFlg == false ){
-			// Momentum decays toward zero; below 0.5 it stops and the parent is unlocked.
+			// Momentum decays toward zero; below 0.5 it stops, the parent is unlocked and what is
+			// left past an end is put back at that end.
 			if(accele > 0.5f || accele < -0.5f) {
 				accele = accele + (0.0f - accele) * 3.0f * Time.deltaTime;
 			} else {
@@ -180,6 +181,9 @@ public class VerticalScroll : MonoBehaviour
 					totalDiff = 0;
 				}
 				accele = 0.0f;
+				if( overFlg == true ) {
+					scrollPosition.y = Mathf.Clamp( scrollPosition.y , startPositionY , endPositionY );
+				}
 			}
 		}
 		

@@ -307,11 +307,10 @@ public class RuleTests : Play
 		this.Run("frames 1", "click ClickGoHelpScene", "frames 40", "press 568 320", "frames 1", "move 568 250", "frames 2");
 		Transform content = Find("HelpContent").transform;
 		Assert.Equal(-10, content.position.y, 3);
-		// The push back stops once it falls under 0.5 a frame, 3.5 short of the end at most.
 		this.Run("release", "frames 100");
-		Assert.InRange(content.position.y, -3.5f, 0);
+		Assert.Equal(0, content.position.y, 3);
 		this.Run("press 568 320", "frames 1", "move 568 1100", "frames 2", "release", "frames 200");
-		Assert.InRange(content.position.y, 100, 103.5f);
+		Assert.Equal(100, content.position.y, 3);
 		float y = content.position.y;
 		// A press off the hit plane does not scroll.
 		this.Run("press 568 630", "frames 1", "move 568 500", "frames 2", "release", "frames 100");
