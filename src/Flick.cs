@@ -43,7 +43,8 @@ public class Flick : MonoBehaviour
 	void FixedUpdate(){
 		switch (State) {
 		case STATE_NONE:
-			if (Input.GetMouseButtonDown (0)) {
+			// A press can start on a frame with no fixed step, so the held button is read.
+			if (Input.GetMouseButton (0)) {
 				touch_position = camera.ScreenToWorldPoint(Input.mousePosition);
 				State = STATE_TOUCH;
 			}
