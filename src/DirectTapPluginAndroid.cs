@@ -781,19 +781,20 @@ public class DirectTapPluginAndroid : MonoBehaviour
         Debug.Log("DIRECTTAP_UNITY Wrapper called onShowNotPossible in finish context : cause [" + cause + "]");
         if (onShowNotPossible != null)
         {
+            // A cause that can't be parsed is reported as ShowErrorNoApplication.
+            int causeCode = ShowErrorNoApplication;
             try
             {
                 // Convert.ToInt32 returns 0 for a null string, so a null cause reads as
                 // ShowErrorNoApplication. Non-numeric or out-of-range text throws and is handled
                 // below.
-                onShowNotPossible(Convert.ToInt32(cause));
+                causeCode = Convert.ToInt32(cause);
             }
             catch
             {
                 Debug.Log("DIRECTTAP_UNITY Wrapper sends an incorrect cause [" + cause + "]");
-                // A cause that can't be parsed is reported as ShowErrorNoApplication.
-                onShowNotPossible(ShowErrorNoApplication);
             }
+            onShowNotPossible(causeCode);
         }
         // The app quits unless a handler returns false. It also quits with no handler, or when the
         // cause can't be parsed or the handler throws.
@@ -825,15 +826,16 @@ public class DirectTapPluginAndroid : MonoBehaviour
     {
         if (onShowNotPossible != null)
         {
+            int causeCode = ShowErrorNoApplication;
             try
             {
-                onShowNotPossible(Convert.ToInt32(cause));
+                causeCode = Convert.ToInt32(cause);
             }
             catch
             {
                 Debug.Log("DIRECTTAP_UNITY Wrapper sends an incorrect cause [" + cause + "]");
-                onShowNotPossible(ShowErrorNoApplication);
             }
+            onShowNotPossible(causeCode);
         }
     }
 
@@ -846,20 +848,21 @@ public class DirectTapPluginAndroid : MonoBehaviour
     {
         if (onDismiss != null)
         {
+            /**
+             * Notify that user cancel fullscreen
+             */
+            int causeCode = DismissCloseButton;
             try
             {
                 // A null cause reads as 0, DismissBackButton. Text that doesn't parse falls to the
                 // catch and is reported as DismissCloseButton.
-                onDismiss(Convert.ToInt32(cause));
+                causeCode = Convert.ToInt32(cause);
             }
             catch
             {
                 Debug.Log("DIRECTTAP_UNITY Wrapper sends an incorrect cause [" + cause + "]");
-                /**
-                 * Notify that user cancel fullscreen
-                 */
-                onDismiss(DismissCloseButton);
             }
+            onDismiss(causeCode);
         }
     }
 }
