@@ -261,7 +261,7 @@ namespace UnityEngine
 			Objects.Add(game_object);
 		}
 
-		// Awake runs when a component is added to an active object, after a scene is built, or when its object first turns active.
+		// Awake runs when a component is added to an active object, after a scene is built, or when its object first turns active; OnEnable follows it and each later turn to active.
 		internal static void Added(Component component)
 		{
 			GameObject owner = component.gameObject;
@@ -273,10 +273,17 @@ namespace UnityEngine
 			{
 				PendingAwake.Add(component);
 			}
-			else if (owner.activeInHierarchy && !component.Awoken)
+			else if (owner.activeInHierarchy)
 			{
-				component.Awoken = true;
-				Call(component, "Awake", null);
+				if (!component.Awoken)
+				{
+					component.Awoken = true;
+					Call(component, "Awake", null);
+				}
+				if (component is Behaviour && ((Behaviour)component).enabled)
+				{
+					Call(component, "OnEnable", null);
+				}
 			}
 		}
 
