@@ -53,11 +53,11 @@ public class Sample : MonoBehaviour
     /// <summary>
     /// Sets observers
     /// </summary>
-    void Awake()
+    void OnEnable()
     {
-        writeLog("Awake");
-        // Subscribed in Awake, which Unity runs before Start, so the handlers exist before the SDK
-        // is started.
+        writeLog("OnEnable");
+        // Subscribed in OnEnable, which Unity runs before Start, so the handlers exist before the
+        // SDK is started.
         DirectTapPluginAndroid.onStartWaiting += DirectTapOnStartWaiting;
         DirectTapPluginAndroid.onShow += DirectTapOnShow;
         DirectTapPluginAndroid.onShowNotPossible += DirectTapOnShowNotPossible;
@@ -77,6 +77,7 @@ public class Sample : MonoBehaviour
         DirectTapPluginAndroid.onShow -= DirectTapOnShow;
         DirectTapPluginAndroid.onShowNotPossible -= DirectTapOnShowNotPossible;
         DirectTapPluginAndroid.onDismiss -= DirectTapOnDismiss;
+        DirectTapPluginAndroid.isQuitOnShowNotPossible = null;
     }
 
     /// <summary>
