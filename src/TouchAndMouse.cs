@@ -200,7 +200,8 @@ public class TouchAndMouse : MonoBehaviour{
                 chalk_line_manager.MouseButtonDown();
             }
 
-            if (Input.GetMouseButtonUp(0))
+            // A release made while paused is taken on the first frame after it.
+            if (State == STATE_TOUCH && !Input.GetMouseButton(0))
             {
                 State = STATE_NONE;
                 chalk_line_manager.MouseButtonUp();
