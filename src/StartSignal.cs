@@ -66,7 +66,7 @@ public class StartSignal : MonoBehaviour {
                 Alpha -= 0.05f;
                 Scale += 0.05f;
                 //分身２体分のアルファ値を更新させる
-                circle_text.renderer.material.color = new Color(num_text.renderer.material.color.r, num_text.renderer.material.color.g, num_text.renderer.material.color.b, Alpha);
+                circle_text.renderer.material.color = new Color(circle_text.renderer.material.color.r, circle_text.renderer.material.color.g, circle_text.renderer.material.color.b, Alpha);
                 num_text.renderer.material.color = new Color(num_text.renderer.material.color.r, num_text.renderer.material.color.g, num_text.renderer.material.color.b, Alpha);
                 gameObject.transform.localScale = new Vector3(Scale, Scale, 1);
 				
