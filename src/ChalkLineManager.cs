@@ -92,8 +92,8 @@ public class ChalkLineManager : MonoBehaviour {
 				chalk.transform.rotation = rot;
 				
 				// 紙HP減らす処理
-				float plusScale = this.line_gauge.PlusPoint(-Scale/1000);
-				if(plusScale != 0)
+				float shortfall = this.line_gauge.PlusPoint(-Scale/1000);
+				if(shortfall != 0)
 				{
 					chalk.SetLifeTime(0.4f);
 				}

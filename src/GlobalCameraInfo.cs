@@ -12,13 +12,13 @@ public class GlobalCameraInfo : MonoBehaviour
 	public static bool screenInitFlg;
 
 
-	public static void SetInit(int _width,int _heiht){
+	public static void SetInit(int _width,int _height){
 
 		// First caller wins, so a later resolution change is never recorded here.
 		if(screenInitFlg) return;
 
 		screenWidth  = _width;
-		screenHeight = _heiht;
+		screenHeight = _height;
 		screenInitFlg = true;
 	}
 }

@@ -54,7 +54,7 @@ public class LineGauge : MonoBehaviour {
 	// plus_point: 追加する数値　変えたいなら+数直線の数値にしてください！！
 	public float PlusPoint(float plus_point)
 	{
-		float liverage = 0;
+		float shortfall = 0;
 
 		// 処理
 		this.Point += plus_point;
@@ -65,7 +65,7 @@ public class LineGauge : MonoBehaviour {
 		if(this.Point < 0)
 		{
 			// 適用させておく
-			liverage = this.Point;
+			shortfall = this.Point;
 			// Example: Point 0.1 with -0.3 leaves -0.2, returned as -0.2, and the gauge is held at
 			// 0.
 			this.Point = 0;
@@ -75,7 +75,7 @@ public class LineGauge : MonoBehaviour {
 		this.PointSub = this.Point;
 
 		// 残りを返す
-		return liverage;
+		return shortfall;
  
 	}
 }

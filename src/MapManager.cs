@@ -18,7 +18,7 @@ public class MapManager : MonoBehaviour {
 	public int PlayerIndexPosition;		// マップのインデックス　前後判定に使う
 
 	// マップパーツリスト
-	private MapParts[] MapParsList;
+	private MapParts[] MapPartsList;
 
 	// エンドレスマップの親
 	public GameObject EndlessMap;
@@ -225,27 +225,27 @@ public class MapManager : MonoBehaviour {
 		// Mode 0 and any unknown mode use the full list.
 		if (Define.GAME_MODE == 0) {
 			// マップパーツを読み込み
-			this.MapParsList = new MapParts[MapPartsListName.Length];
-			for(int i=0;i<this.MapParsList.Length;i++){
-				this.MapParsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
+			this.MapPartsList = new MapParts[MapPartsListName.Length];
+			for(int i=0;i<this.MapPartsList.Length;i++){
+				this.MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
 			}
 		} else if (Define.GAME_MODE == 2) {
 			// 超簡単
-			this.MapParsList = new MapParts[MapPartsListEasyName.Length];
-			for(int i=0;i<this.MapParsList.Length;i++){
-				this.MapParsList[i] = (MapParts)Resources.Load(path + MapPartsListEasyName[i], typeof(MapParts));
+			this.MapPartsList = new MapParts[MapPartsListEasyName.Length];
+			for(int i=0;i<this.MapPartsList.Length;i++){
+				this.MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListEasyName[i], typeof(MapParts));
 			}
 		} else if (Define.GAME_MODE == 1) {
 			// 超超難しい
-			this.MapParsList = new MapParts[MapPartsListExName.Length];
-			for(int i=0;i<this.MapParsList.Length;i++){
-				this.MapParsList[i] = (MapParts)Resources.Load(path + MapPartsListExName[i], typeof(MapParts));
+			this.MapPartsList = new MapParts[MapPartsListExName.Length];
+			for(int i=0;i<this.MapPartsList.Length;i++){
+				this.MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListExName[i], typeof(MapParts));
 			}
 		} else {
 			// マップパーツを読み込み
-			this.MapParsList = new MapParts[MapPartsListName.Length];
-			for(int i=0;i<this.MapParsList.Length;i++){
-				this.MapParsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
+			this.MapPartsList = new MapParts[MapPartsListName.Length];
+			for(int i=0;i<this.MapPartsList.Length;i++){
+				this.MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
 			}
 		}
 
@@ -264,7 +264,7 @@ public class MapManager : MonoBehaviour {
 		if(this.EndlessMapIndex - 1 <= this.PlayerIndexPosition)
 		{
 			// ランダムで取ってきた数でマップ生成
-			this.CreateEndlessMap(Random.Range(1, this.MapParsList.Length));
+			this.CreateEndlessMap(Random.Range(1, this.MapPartsList.Length));
 		}
 		
 	}
@@ -279,7 +279,7 @@ public class MapManager : MonoBehaviour {
 		map_position.x += MAP_WIDTH * this.EndlessMapIndex;
 
 		// 生成して格納
-		MapParts map_parts = (MapParts)MapParts.Instantiate(this.MapParsList[kind], map_position, new Quaternion());
+		MapParts map_parts = (MapParts)MapParts.Instantiate(this.MapPartsList[kind], map_position, new Quaternion());
 		// Each section needs the player reference to know when to delete itself.
 		map_parts.player = player;
 		

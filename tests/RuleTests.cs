@@ -139,7 +139,7 @@ public class RuleTests : Play
 	[Fact]
 	public void EachModeLoadsItsOwnSectionListFromItsFolder()
 	{
-		FieldInfo field = typeof(MapManager).GetField("MapParsList", BindingFlags.Instance | BindingFlags.NonPublic);
+		FieldInfo field = typeof(MapManager).GetField("MapPartsList", BindingFlags.Instance | BindingFlags.NonPublic);
 		int[] modes = { (int)GAME_MODE.Normal, (int)GAME_MODE.Hell, (int)GAME_MODE.Heaven, 7 };
 		int[] counts = { 96, 33, 37, 96 };
 		for (int i = 0; i < modes.Length; i++)
