@@ -21,11 +21,11 @@ public class BackGround : MonoBehaviour {
 		// Outside white mode, modes 0 and 2 share the normal material, mode 1 uses ex, anything
 		// else uses white.
 		if (!Define.DEFINE_WHITE_MODE_FLG) {
-			if (Define.GAME_MODE == 0) {
+			if (Define.GAME_MODE == Define.DEFINE_NORMAL_MODE) {
 				this.mesh_renderer.material = this.normal_material;
-			} else if (Define.GAME_MODE == 2) {
+			} else if (Define.GAME_MODE == Define.DEFINE_EASY_MODE) {
 				this.mesh_renderer.material = this.normal_material;
-			} else if (Define.GAME_MODE == 1) {
+			} else if (Define.GAME_MODE == Define.DEFINE_EX_MODE) {
 				this.mesh_renderer.material = this.ex_material;
 			} else {
 				this.mesh_renderer.material = this.white_material;
@@ -40,8 +40,8 @@ public class BackGround : MonoBehaviour {
 	{
 		float diff = 0;
 		
-		// While the player state is 2 the tiles are not moved at all.
-		if (this.player.PlayerState == 2) {
+		// While the player is in STATE_RESULT the tiles are not moved at all.
+		if (this.player.PlayerState == Player.STATE_RESULT) {
 			return;
 		}
 		

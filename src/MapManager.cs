@@ -223,19 +223,19 @@ public class MapManager : MonoBehaviour {
 		}
 
 		// Mode 0 and any unknown mode use the full list.
-		if (Define.GAME_MODE == 0) {
+		if (Define.GAME_MODE == Define.DEFINE_NORMAL_MODE) {
 			// マップパーツを読み込み
 			this.MapPartsList = new MapParts[MapPartsListName.Length];
 			for(int i=0;i<this.MapPartsList.Length;i++){
 				this.MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
 			}
-		} else if (Define.GAME_MODE == 2) {
+		} else if (Define.GAME_MODE == Define.DEFINE_EASY_MODE) {
 			// 超簡単
 			this.MapPartsList = new MapParts[MapPartsListEasyName.Length];
 			for(int i=0;i<this.MapPartsList.Length;i++){
 				this.MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListEasyName[i], typeof(MapParts));
 			}
-		} else if (Define.GAME_MODE == 1) {
+		} else if (Define.GAME_MODE == Define.DEFINE_EX_MODE) {
 			// 超超難しい
 			this.MapPartsList = new MapParts[MapPartsListExName.Length];
 			for(int i=0;i<this.MapPartsList.Length;i++){

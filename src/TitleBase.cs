@@ -185,7 +185,7 @@ public class TitleBase : MonoBehaviour
 		sound_manager.PlayOneShot(SoundManager.SE_PUSH);
 		// GAME_MODE values set here: 0 normal, 1 Ex, 2 easy. The whiteboard button leaves
 		// GAME_MODE as it is.
-		Define.GAME_MODE = 0;
+		Define.GAME_MODE = Define.DEFINE_NORMAL_MODE;
 
 		// A first play shows the intro dialog instead of starting; its buttons set FirstPlay so
 		// this shows only once.
@@ -211,7 +211,7 @@ public class TitleBase : MonoBehaviour
 	private void ClickGoGameSceneEasy()
 	{
 		sound_manager.PlayOneShot(SoundManager.SE_PUSH);
-		Define.GAME_MODE = 2;
+		Define.GAME_MODE = Define.DEFINE_EASY_MODE;
 
 		if(PlayerPrefs.GetInt("FirstPlay",0) == 0)
 		{
@@ -235,7 +235,7 @@ public class TitleBase : MonoBehaviour
 	private void ClickGoGameSceneEx()
 	{
 		sound_manager.PlayOneShot(SoundManager.SE_PUSH);
-		Define.GAME_MODE = 1;
+		Define.GAME_MODE = Define.DEFINE_EX_MODE;
 
 		if(PlayerPrefs.GetInt("FirstPlay",0) == 0)
 		{
