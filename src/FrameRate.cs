@@ -35,7 +35,7 @@ public class FrameRate : MonoBehaviour {
 		// 更新時間の時間より経過していたら文字更新
 		if(UPDATE_INTERVAL <= time){
 			// Example: 30 frames counted over 0.5 s gives 60.00.
-			this.fps = (float) this.frameCount / time;
+			this.fps = this.frameCount / time;
 			this.text.text = "FPS:" + this.fps.ToString("F2");
 			this.oldTime = Time.realtimeSinceStartup;
 			this.frameCount = 0;

@@ -276,14 +276,14 @@ public class Player : MonoBehaviour {
 
     public void PlayerMove(Vector3 speed, ForceMode force_mode)
     {
-        rigidbody.AddForce(new Vector3(speed.x, speed.y, speed.z), force_mode);
+        rigidbody.AddForce(speed, force_mode);
     }
 
     public void PlayerStop(Vector3 speed)
     {
-        rigidbody.velocity = new Vector3(speed.x, speed.y, speed.z);
+        rigidbody.velocity = speed;
         // The same vector is also used as angular velocity.
-        rigidbody.angularVelocity = new Vector3(speed.x, speed.y, speed.z);
+        rigidbody.angularVelocity = speed;
     }
 
 
