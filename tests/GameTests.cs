@@ -1,4 +1,4 @@
-// One test a job of the GameScene (jobs 10 to 19 of shared/GAME.md), played through the example host.
+// Tests of what the GameScene does, each played through the example host.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Tests of the rules, branches and error paths that the jobs rest on.
+// Tests of the rules, branches and error paths that the scenes rest on.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 20 and 21 of shared/GAME.md: the DirectTap sample scene and the camera info.
+// Tests of the DirectTap sample scene and the camera info.
 using UnityEngine;
 using Xunit;
 

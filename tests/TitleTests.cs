@@ -1,4 +1,4 @@
-// One test a job of the Title scene (jobs 1 to 9 of shared/GAME.md), played through the example host.
+// Tests of what the Title scene does, each played through the example host.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
