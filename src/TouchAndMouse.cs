@@ -37,7 +37,7 @@ public class TouchAndMouse : MonoBehaviour{
         camera.transform.position = new Vector3(player.transform.position.x- 12 , camera.transform.position.y, camera.transform.position.z);
 
         //サウンド設定処理
-        if (PlayerPrefs.GetInt("SoundSettings", Define.SOUND_ON) == Define.SOUND_ON)
+        if (PlayerPrefs.GetInt(Define.DEFINE_SOUND_SETTINGS, Define.SOUND_ON) == Define.SOUND_ON)
         {
             sound_audio.Play();
         }
